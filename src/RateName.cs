@@ -34,12 +34,13 @@ namespace StandalonePOS
 
 
 
-                // If no till rate matched, fall back to the venue's default rate so the list
-                // always has at least one entry.
+                // If no till rate matched, fall back to the venue's default rate when the cache
+                // holds it.
                 if (rates.Count <= 0)
                 {
                     SdhRateName rate = SdlCache.RateNames.Find(R => SdlCache.ActiveVenue.DefaultRateNameID == R.RateNameID);
-                    rates.Add(mapToClass(rate));
+                    if (rate != null)
+                        rates.Add(mapToClass(rate));
                 }
             }
 

@@ -87,6 +87,9 @@ namespace StandalonePOS.Tests
 
             makeDatabase("INSERT INTO RateNames VALUES (1, 'Normal', 1), (3, 'Web', 2); INSERT INTO Venues VALUES (1, 3);");
             Assert.Equal("Web", Assert.Single(Rates.LoadAll()).Name);
+
+            makeDatabase("INSERT INTO RateNames VALUES (1, 'Normal', 1); INSERT INTO Venues VALUES (1, 5);");
+            Assert.Empty(Rates.LoadAll());
         }
     }
 }
