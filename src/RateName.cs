@@ -29,7 +29,7 @@ namespace StandalonePOS
 
                 if (productRates != null)
                 {
-                    rates = SdlCache.RateNames.Where(R => productRates.Contains(R.RateNameID) && R.RateNameID != (int)SdlUtils.Enums.RateConsts.RC_NORMAL).ToList().Select(R => mapToClass(R)).ToList();
+                    rates = SdlCache.RateNames.Where(R => productRates.Contains(R.RateNameID) && R.RateNameID != (int)SdlUtils.Enums.RateConsts.RC_NORMAL).Select(R => mapToClass(R)).ToList();
                 }
 
 
